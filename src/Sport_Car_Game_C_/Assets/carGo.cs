@@ -60,6 +60,7 @@ print("My speed is: "+sped);
 				gear-=1;
 			}
 		}
+		GameObject.Find("Gars").GetComponent<Gears>().gear=gear;
 			masina.audio.pitch=((sped+0.1f)/(gear+0.1f))/6.5f;
 		
 		if(sped>=gear*8){
@@ -112,6 +113,7 @@ print("My speed is: "+sped);
 		}
 	}
 	public void Main () {
+		sped=0;
 		mas=PlayerPrefs.GetString("car");
 		masina=GameObject.Find(mas);
 		cam=GameObject.Find("Main Camera");
