@@ -32,7 +32,7 @@ public class Exit : MonoBehaviour
 
     public virtual void Awake()
     {
-        UnityEngine.Object.DontDestroyOnLoad(this);
+        DontDestroyOnLoad(this);
     }
 
     public virtual System.Collections.IEnumerator Start()
@@ -64,15 +64,14 @@ public class Exit : MonoBehaviour
 
     public virtual void OnGUI()
     {
-        float transparency = -1.2f;
         GUI.backgroundColor = new Color(0, 0, 0, 0);
-        GUI.depth = (int)transparency;
+        GUI.depth = -1;
 
         if (showLink == "0" || string.IsNullOrEmpty(showLink))
         {
             if (!showWindow)
             {
-                if (GUI.Button(new Rect(Screen.width * 0.88f, Screen.height * 0, Screen.width * 0.15f, Screen.height * 0.1f), (Texture)close))
+                if (GUI.Button(new Rect(Screen.width * 0.88f, Screen.height * 0, Screen.width * 0.15f, Screen.height * 0.1f), close))
                 {
                     showWindow = true;
                 }
@@ -80,12 +79,12 @@ public class Exit : MonoBehaviour
 
             else if (showWindow)
             {
-                if (GUI.Button(new Rect(Screen.width * 0.35f, Screen.height * 0, Screen.width * 0.15f, Screen.height * 0.1f), (Texture)yes))
+                if (GUI.Button(new Rect(Screen.width * 0.35f, Screen.height * 0, Screen.width * 0.15f, Screen.height * 0.1f), yes))
                 {
                     Application.Quit();
                 }
 
-                else if (GUI.Button(new Rect(Screen.width * 0.5f, Screen.height * 0, Screen.width * 0.15f, Screen.height * 0.1f), (Texture)no))
+                else if (GUI.Button(new Rect(Screen.width * 0.5f, Screen.height * 0, Screen.width * 0.15f, Screen.height * 0.1f), no))
                 {
                     showWindow = false;
                 }
@@ -96,7 +95,7 @@ public class Exit : MonoBehaviour
         {
             if (!showWindow)
             {
-                if (GUI.Button(new Rect(Screen.width * 0.88f, Screen.height * 0, Screen.width * 0.15f, Screen.height * 0.1f), (Texture)close))
+                if (GUI.Button(new Rect(Screen.width * 0.88f, Screen.height * 0, Screen.width * 0.15f, Screen.height * 0.1f), close))
                 {
                     showWindow = true;
                 }
@@ -130,23 +129,23 @@ public class Exit : MonoBehaviour
                 GUI.skin.button.contentOffset = buttonOffset;
                 GUI.skin.button.alignment = TextAnchor.UpperCenter;
                 GUI.skin.box.alignment = TextAnchor.UpperCenter;
-                GUI.Box(new Rect(Screen.width * 0.2f, Screen.height * 0, Screen.width * 0.6f, Screen.height * 0.9f), (Texture)backg);
+                GUI.Box(new Rect(Screen.width * 0.2f, Screen.height * 0, Screen.width * 0.6f, Screen.height * 0.9f), backg);
 
-                if (GUI.Button(new Rect(Screen.width * 0.35f, Screen.height * 0, Screen.width * 0.15f, Screen.height * 0.1f), (Texture)yes))
+                if (GUI.Button(new Rect(Screen.width * 0.35f, Screen.height * 0, Screen.width * 0.15f, Screen.height * 0.1f), yes))
                 {
                     Application.Quit();
                 }
 
-                else if (GUI.Button(new Rect(Screen.width * 0.5f, Screen.height * 0, Screen.width * 0.15f, Screen.height * 0.1f), (Texture)no))
+                else if (GUI.Button(new Rect(Screen.width * 0.5f, Screen.height * 0, Screen.width * 0.15f, Screen.height * 0.1f), no))
                 {
                     showWindow = false;
                 }
 
-                if (GUI.Button(new Rect(Screen.width * 0.5f - Screen.width * 0.27f, Screen.height * 0.155f, Screen.width * 0.54f, Screen.height * 0.7f), (Texture)imagine))
+                if (GUI.Button(new Rect(Screen.width * 0.5f - Screen.width * 0.27f, Screen.height * 0.155f, Screen.width * 0.54f, Screen.height * 0.7f), imagine))
                 {
                     if (IsWebLink(adLink))
                     {
-                        Application.OpenURL(string.Empty + adLink);
+                        Application.OpenURL(adLink);
                     }
                 }
             }

@@ -48,13 +48,12 @@ public class Gears : MonoBehaviour
 
     public virtual void OnGUI()
     {
-        float transparency = -1.15f;
-        GUI.depth = (int)transparency;
+        GUI.depth = -1;
         GUI.backgroundColor = new Color(0, 0, 0, 0);
         GUI.skin.box.font = fontul;
         GUI.Box(new Rect(Screen.width * 0.48f, Screen.height * 0.84f, Screen.width * 0.05f, Screen.width * 0.05f), string.Empty + gear);
 
-        if (GUI.Button(new Rect(Screen.width * 0.17f, Screen.height * 0.45f, Screen.width * 0.2f, Screen.width * 0.5f), (Texture)shiftDown))
+        if (GUI.Button(new Rect(Screen.width * 0.17f, Screen.height * 0.45f, Screen.width * 0.2f, Screen.width * 0.5f), shiftDown))
         {
             if (gear >= 2)
             {
@@ -62,7 +61,7 @@ public class Gears : MonoBehaviour
             }
         }
 
-        else if (GUI.Button(new Rect(Screen.width * 0.635f, Screen.height * 0.45f, Screen.width * 0.2f, Screen.width * 0.5f), (Texture)shiftUp) && gear <= 5)
+        else if (GUI.Button(new Rect(Screen.width * 0.635f, Screen.height * 0.45f, Screen.width * 0.2f, Screen.width * 0.5f), shiftUp) && gear <= 5)
         {
             gear++;
             Handheld.Vibrate();

@@ -8,7 +8,7 @@ public class Music : MonoBehaviour
 
     public virtual void Awake()
     {
-        UnityEngine.Object.DontDestroyOnLoad(this);
+        DontDestroyOnLoad(this);
     }
 
     public virtual void Update()

@@ -38,14 +38,14 @@ public class Textures : MonoBehaviour
 
         if (loading)
         {
-            GUI.Box(new Rect(Screen.width * 0.275f, Screen.height * 0.45f, Screen.width * 0.45f, Screen.height * 0.25f), (Texture)load);
+            GUI.Box(new Rect(Screen.width * 0.275f, Screen.height * 0.45f, Screen.width * 0.45f, Screen.height * 0.25f), load);
         }
 
         if (Application.loadedLevel == 0)
         {
-            GUI.Box(new Rect(Screen.width * 0.15f, Screen.height * 0.05f, Screen.width * 0.7f, Screen.height * 0.3f), (Texture)title);
+            GUI.Box(new Rect(Screen.width * 0.15f, Screen.height * 0.05f, Screen.width * 0.7f, Screen.height * 0.3f), title);
 
-            if (GUI.Button(new Rect(Screen.width * 0.62f, Screen.height * 0.7f, Screen.width * 0.3f, Screen.height * 0.2f), (Texture)career))
+            if (GUI.Button(new Rect(Screen.width * 0.62f, Screen.height * 0.7f, Screen.width * 0.3f, Screen.height * 0.2f), career))
             {
                 loading = true;
                 Application.LoadLevel(1);
@@ -53,7 +53,7 @@ public class Textures : MonoBehaviour
 
             if (PlayerPrefs.HasKey("car") || PlayerPrefs.HasKey("cash") || PlayerPrefs.HasKey("movie") || PlayerPrefs.HasKey("xp"))
             {
-                if (GUI.Button(new Rect(Screen.width * 0.1f, Screen.height * 0.7f, Screen.width * 0.3f, Screen.height * 0.2f), (Texture)reset))
+                if (GUI.Button(new Rect(Screen.width * 0.1f, Screen.height * 0.7f, Screen.width * 0.3f, Screen.height * 0.2f), reset))
                 {
                     PlayerPrefs.DeleteKey("car");
                     PlayerPrefs.DeleteKey("cash");
