@@ -71,81 +71,41 @@ public class Textures : MonoBehaviour
     {
         if (isRpm)
         {
-            float width = Screen.width * 0.3f;
             Rect pixelInset = guiTexture.pixelInset;
-            pixelInset.width = width;
-            guiTexture.pixelInset = pixelInset;
-            float height = Screen.width * 0.3f;
-            pixelInset = guiTexture.pixelInset;
-            pixelInset.height = height;
-            guiTexture.pixelInset = pixelInset;
-            float x = Screen.width / 2 - guiTexture.pixelInset.width / 2;
-            pixelInset = guiTexture.pixelInset;
-            pixelInset.x = x;
-            guiTexture.pixelInset = pixelInset;
-            float y = Screen.height * -0.05f;
-            pixelInset = guiTexture.pixelInset;
-            pixelInset.y = y;
+            pixelInset.width = Screen.width * 0.3f;
+            pixelInset.height = Screen.width * 0.3f;
+            pixelInset.x = Screen.width / 2 - pixelInset.width / 2;
+            pixelInset.y = Screen.height * -0.05f;
             guiTexture.pixelInset = pixelInset;
         }
 
         else if (isLRpm)
         {
-            float width = Screen.width * 0.3f;
             Rect pixelInset = guiTexture.pixelInset;
-            pixelInset.width = width;
-            guiTexture.pixelInset = pixelInset;
-            float height = Screen.width * 0.3f;
-            pixelInset = guiTexture.pixelInset;
-            pixelInset.height = height;
-            guiTexture.pixelInset = pixelInset;
-            float x = Screen.width / 2 - guiTexture.pixelInset.width;
-            pixelInset = guiTexture.pixelInset;
-            pixelInset.x = x;
-            guiTexture.pixelInset = pixelInset;
-            float y = Screen.height * -0.1f - guiTexture.pixelInset.height * 0.2f;
-            pixelInset = guiTexture.pixelInset;
-            pixelInset.y = y;
+            pixelInset.width = Screen.width * 0.3f;
+            pixelInset.height = Screen.width * 0.3f;
+            pixelInset.x = Screen.width / 2 - pixelInset.width;
+            pixelInset.y = Screen.height * -0.1f - pixelInset.height * 0.2f;
             guiTexture.pixelInset = pixelInset;
         }
 
         else if (isRRpm)
         {
-            float width = Screen.width * 0.3f;
             Rect pixelInset = guiTexture.pixelInset;
-            pixelInset.width = width;
-            guiTexture.pixelInset = pixelInset;
-            float height = Screen.width * 0.3f;
-            pixelInset = guiTexture.pixelInset;
-            pixelInset.height = height;
-            guiTexture.pixelInset = pixelInset;
-            int x = Screen.width / 2;
-            pixelInset = guiTexture.pixelInset;
-            pixelInset.x = x;
-            guiTexture.pixelInset = pixelInset;
-            float y = Screen.height * -0.1f - guiTexture.pixelInset.height * 0.2f;
-            pixelInset = guiTexture.pixelInset;
-            pixelInset.y = y;
+            pixelInset.width = Screen.width * 0.3f;
+            pixelInset.height = Screen.width * 0.3f;
+            pixelInset.x = Screen.width / 2;
+            pixelInset.y = Screen.height * -0.1f - pixelInset.height * 0.2f;
             guiTexture.pixelInset = pixelInset;
         }
 
         else if (isDShift)
         {
-            float width = Screen.width * 0.2f;
             Rect pixelInset = guiTexture.pixelInset;
-            pixelInset.width = width;
-            guiTexture.pixelInset = pixelInset;
-            float height = Screen.width * 0.3f;
-            pixelInset = guiTexture.pixelInset;
-            pixelInset.height = height;
-            guiTexture.pixelInset = pixelInset;
-            float x = Screen.width * 0.05f;
-            pixelInset = guiTexture.pixelInset;
-            pixelInset.x = x;
-            guiTexture.pixelInset = pixelInset;
-            float y = Screen.height * -0.15f;
-            pixelInset = guiTexture.pixelInset;
-            pixelInset.y = y;
+            pixelInset.width = Screen.width * 0.2f;
+            pixelInset.height = Screen.width * 0.3f;
+            pixelInset.x = Screen.width * 0.05f;
+            pixelInset.y = Screen.height * -0.15f;
             guiTexture.pixelInset = pixelInset;
         }
     }
