@@ -20,7 +20,7 @@ public class Music : MonoBehaviour
 
         if (Application.loadedLevel != 3)
         {
-            gameObject.transform.position = Camera.mainCamera.transform.position;
+            gameObject.transform.position = Camera.main.transform.position;
         }
 
         else if (Application.loadedLevel == 3)

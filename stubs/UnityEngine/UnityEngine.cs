@@ -181,7 +181,6 @@ namespace UnityEngine {
 
 	public class Camera : Behaviour {
 		public static Camera main => GameObject.Find("Main Camera")?.GetComponent<Camera>();
-		public static Camera mainCamera => main;
 	}
 
 	public class AudioSource : Behaviour {
